@@ -370,6 +370,10 @@ public class GameController : MonoBehaviour
     }
     public void check_levelfailed_or_reward()
     {
+        if (PluginsInitialization.isRewarded)
+            _Video_Reward();
+        else
+            dead_canvas();
     }
     //Placing for level failed screen//
     public void failed_level()
