@@ -13,7 +13,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public string name { get; set; }
         public static implicit operator bool(Object o) { return o != null; }
         // Like Unity's, it sees only objects active in the hierarchy.
         public static T[] FindObjectsOfType<T>()
@@ -40,13 +40,13 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             active = value;
-            SceneManager.Refresh();
+            SceneManager.Refresh(this);
         }
         public T AddComponent<T>() where T : Component, new()
         {
             T component = new T { gameObject = this };
             components.Add(component);
-            SceneManager.Refresh();
+            SceneManager.Refresh(this);
             return component;
         }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
@@ -54,13 +54,15 @@ namespace UnityEngine
         public static GameObject Find(string name) { return SceneManager.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy); }
         public static GameObject FindWithTag(string tag) { return SceneManager.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy); }
         // Calls the method on every enabled MonoBehaviour of this object that has it.
-        public void SendMessage(string methodName, object value = null)
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             int receivers = components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList().Count(b => SceneManager.Call(b, methodName, value));
-            if (receivers == 0)
+            if (receivers == 0 && options == SendMessageOptions.RequireReceiver)
                 Debug.Log("SendMessage " + methodName + " has no receiver on " + name);
         }
     }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Component : Object
     {
@@ -76,7 +78,7 @@ namespace UnityEngine
         public bool enabled
         {
             get { return isEnabled; }
-            set { isEnabled = value; SceneManager.Refresh(); }
+            set { isEnabled = value; SceneManager.Refresh(gameObject); }
         }
     }
 
@@ -331,11 +333,12 @@ namespace UnityEngine.SceneManagement
             Refresh();
         }
 
-        // Awake and OnEnable for what has become active, OnDisable for what has stopped being.
-        internal static void Refresh()
+        // Awake and OnEnable for what has become active, OnDisable for what has stopped being: in
+        // the whole scene, or below the object that changed.
+        internal static void Refresh(GameObject changed = null)
         {
             if (!built) return;
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Behaviours().Where(b => changed == null || Below(b.transform, changed.transform)))
             {
                 if (b.gameObject.activeInHierarchy && !b.awoken)
                 {
@@ -350,6 +353,8 @@ namespace UnityEngine.SceneManagement
                 }
             }
         }
+
+        static bool Below(Transform t, Transform root) { return t == root || t.parent != null && Below(t.parent, root); }
 
         static List<MonoBehaviour> Behaviours() { return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList(); }
 
