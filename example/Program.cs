@@ -120,7 +120,7 @@ public static class Program
     }
 
     // Any object of the scene by name, the active one first.
-    static GameObject Named(string name)
+    public static GameObject Named(string name)
     {
         return SceneManager.objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
     }
