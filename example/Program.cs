@@ -52,6 +52,7 @@ public static class Program
         GameObject target = w.Length > 1 ? GameObject.Find(w[1]) : null;
         GameObject other = w.Length > 2 ? GameObject.Find(w[2]) : null;
         float number;
+        SteeringWheel wheel = UnityEngine.Object.FindObjectsOfType<SteeringWheel>().FirstOrDefault();
         if (w[0] == "press" && w.Length > 2 && target)
         {
             int whole;
@@ -66,8 +67,8 @@ public static class Program
                 SceneManager.Frame(0.02f);
         else if (w[0] == "tilt" && w.Length == 2 && Number(w[1], out number))
             Input.acceleration = new Vector3(number, 0, 0);
-        else if (w[0] == "wheel" && w.Length == 2 && Number(w[1], out number) && UnityEngine.Object.FindObjectsOfType<SteeringWheel>().Length > 0)
-            UnityEngine.Object.FindObjectsOfType<SteeringWheel>()[0].wheelAngle = number;
+        else if (w[0] == "wheel" && w.Length == 2 && Number(w[1], out number) && wheel)
+            wheel.wheelAngle = number;
         else if (w[0] == "video")
             ConsoliAds.Instance.RewardedVideoWatched();
         else if (w[0] == "show" && w.Length == 2)
@@ -256,8 +257,9 @@ public static class Program
         Make("MiniMap").AddComponent<bl_MiniMap>();
         Make("Engine").AddComponent<AudioSource>();
         Make("Banner").AddComponent<Banner>();
-        Make("Water").AddComponent<Renderer>();
-        Named("Water").AddComponent<WaterScript>();
+        GameObject water = Make("Water");
+        water.AddComponent<Renderer>();
+        water.AddComponent<WaterScript>();
     }
 
     static GameObject Level(int i, GameObject levels, GameObject[] cameras)
