@@ -322,12 +322,10 @@ public class GameController : MonoBehaviour
             PlayerPrefs.SetInt("unlocked_Level", PlayerPrefs.GetInt("unlocked_Level") + 1);
         }
         //*******End for updating for next level*******//
-        float time_min = tr.remain_Time / 60f;
-        int time_min_format = (int)(time_min);
-        float time_sec = tr.remain_Time % 60f;
-        int time_sec_format = (int)(time_sec);
-        timeFormat = string.Format("{0:00}:{1:00}", time_min_format, time_sec_format);
-        time_show.text = "" + timeFormat;
+        int minute = (int)(tr.remain_Time / 60f);
+        int second = (int)(tr.remain_Time % 60f);
+        timeFormat = string.Format("{0:00}:{1:00}", minute, second);
+        time_show.text = timeFormat;
         GameObject.Find("Main Camera").GetComponent<AudioSource>().enabled = false;
     }
     //Close_Objective_Screen//
@@ -393,14 +391,12 @@ public class GameController : MonoBehaviour
 
         level_failed.SetActive(true);
 
-        float time_min = tr.remain_Time / 60f;
-        int time_min_format = (int)(time_min);
-        float time_sec = tr.remain_Time % 60f;
-        int time_sec_format = (int)(time_sec);
-        timeFormat = string.Format("{0:00}:{1:00}", time_min_format, time_sec_format);
+        int minute = (int)(tr.remain_Time / 60f);
+        int second = (int)(tr.remain_Time % 60f);
+        timeFormat = string.Format("{0:00}:{1:00}", minute, second);
 
         Debug.Log("time=" + timeFormat);
-        failed_time.text = "" + timeFormat;
+        failed_time.text = timeFormat;
         failed_score.text = PlayerPrefs.GetInt("Score").ToString();
 
         GameObject.Find("Main Camera").GetComponent<AudioSource>().enabled = false;

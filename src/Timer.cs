@@ -38,12 +38,10 @@ public class Timer : MonoBehaviour
     {
         time -= Time.deltaTime;
         // For example, time 125.7 gives minute 2 and second 5, shown as "02:05".
-        float minutes = time / 60; //Divide the guiTime by sixty to get the minutes.
-        int minute=(int)minutes;
-        float second1 = time%60;//Use the euclidean division for the seconds.
-        int second=(int)second1;
+        int minute=(int)(time / 60); //Divide the guiTime by sixty to get the minutes.
+        int second=(int)(time%60);//Use the euclidean division for the seconds.
         timeFormat = string.Format("{0:00}:{1:00}",minute,second);
-        timer.text = string.Empty + timeFormat;
+        timer.text = timeFormat;
 
         // Holds the seconds elapsed, which is the start value minus what is left.
         remain_Time = total_time - time;
