@@ -39,7 +39,7 @@ public class GameController : MonoBehaviour
     public bool camera_check;
     /// <summary>
     /// These score values are fixed per instance; only score3 is read, as the bonus for finishing
-    /// with half or less of the time left.
+    /// with half or less of the time spent.
     /// </summary>
     int score2=700;
     int score3=500;
@@ -305,9 +305,9 @@ public class GameController : MonoBehaviour
         pause_Button.SetActive(false);
         Time.timeScale = 0f;
         control_Buttons.SetActive(false);
-        // Example: 240 total, 100 remaining is at most half, so 500 points; 150 remaining gives
+        // Example: 240 total, 100 spent is at most half, so 500 points; 150 spent gives
         // 200.
-        if (tr.remain_Time <= tr.total_time / 2f)
+        if (tr.spent_Time <= tr.total_time / 2f)
         {
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + score3);
         }
@@ -322,8 +322,8 @@ public class GameController : MonoBehaviour
             PlayerPrefs.SetInt("unlocked_Level", PlayerPrefs.GetInt("unlocked_Level") + 1);
         }
         //*******End for updating for next level*******//
-        int minute = (int)(tr.remain_Time / 60f);
-        int second = (int)(tr.remain_Time % 60f);
+        int minute = (int)(tr.spent_Time / 60f);
+        int second = (int)(tr.spent_Time % 60f);
         timeFormat = string.Format("{0:00}:{1:00}", minute, second);
         time_show.text = timeFormat;
         GameObject.Find("Main Camera").GetComponent<AudioSource>().enabled = false;
@@ -391,8 +391,8 @@ public class GameController : MonoBehaviour
 
         level_failed.SetActive(true);
 
-        int minute = (int)(tr.remain_Time / 60f);
-        int second = (int)(tr.remain_Time % 60f);
+        int minute = (int)(tr.spent_Time / 60f);
+        int second = (int)(tr.spent_Time % 60f);
         timeFormat = string.Format("{0:00}:{1:00}", minute, second);
 
         Debug.Log("time=" + timeFormat);

@@ -5,7 +5,7 @@ public class Timer : MonoBehaviour
 {
     public Text timer;
     public float time;
-    public float remain_Time;
+    public float spent_Time;
     public float total_time;
     string timeFormat;
     GameController gc;
@@ -27,7 +27,7 @@ public class Timer : MonoBehaviour
 
         time = 600;
 
-        // Keeps the starting value so remain_Time can be derived.
+        // Keeps the starting value so spent_Time can be derived.
         total_time = time;
 
         gc = GameObject.Find("GameController").GetComponent<GameController>();
@@ -44,7 +44,7 @@ public class Timer : MonoBehaviour
         timer.text = timeFormat;
 
         // Holds the seconds elapsed, which is the start value minus what is left.
-        remain_Time = total_time - time;
+        spent_Time = total_time - time;
         
         
 
