@@ -9,13 +9,13 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test for each job of shared/jobs.md, run as the example runs them, then the rules they rest on.
-public class JobTests
+// One test for each thing the game does, run as the example runs them, then the rules they rest on.
+public class GameTests
 {
     readonly StringWriter output = new StringWriter();
 
     // Every test starts as a new player would: nothing stored, the menu loaded.
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         Time.timeScale = 1f;
